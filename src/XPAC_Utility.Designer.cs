@@ -12,8 +12,7 @@ namespace XPAC_Utility
 		private bool bRemoveItem = false;
 		private TabControl tabControl_subFTP = new TabControl();
 		private TextBox textBoxFTP = new TextBox(), textBoxHTTP = new TextBox(), txtFTPUsername = new TextBox(), txtFTPPassword = new TextBox();
-		private Button button3 = new Button(), button5 = new Button(), button2 = new Button(), button4 = new Button();
-		private Button btnFTPLogin_Add = new Button(), btnFTPLogin_Del = new Button(), btnFTPLoginSet = new Button();
+		private Button button3 = new Button(), button5 = new Button(), button2 = new Button(), button4 = new Button(), btnFTPLogin_Add = new Button(), btnFTPLogin_Del = new Button(), btnFTPLoginSet = new Button();
 		private ListView listViewFTP = new ListView();
 
 		[DllImport("ntlmssp.dll", CharSet = CharSet.Unicode)]
@@ -34,44 +33,40 @@ namespace XPAC_Utility
 		{
 			TabPage tabPageFolders = new TabPage("Folders");
 			TabPage tabPageFTP = new TabPage("FTP logins");
-			tabControl_subFTP.Dock = DockStyle.Fill;
+			FlowLayoutPanel folders = new FlowLayoutPanel(), logins = new FlowLayoutPanel();
+			tabControl_subFTP.Dock = folders.Dock = logins.Dock = DockStyle.Fill;
 			tabControl_subFTP.Controls.AddRange(new Control[] { tabPageFolders, tabPageFTP });
 			tabControl_subFTP.SelectedIndexChanged += tabControl_subFTP_SelectedIndexChanged;
 
-			textBoxFTP.SetBounds(8, 10, 230, 20);
-			button3.SetBounds(244, 8, 100, 23);
+			textBoxFTP.Width = textBoxHTTP.Width = 230;
 			button3.Text = "Browse FTP...";
 			button3.Click += button3_Click;
-			button5.SetBounds(350, 8, 100, 23);
 			button5.Text = "Write FTP";
 			button5.Click += button5_Click;
-			textBoxHTTP.SetBounds(8, 42, 230, 20);
-			button2.SetBounds(244, 40, 100, 23);
 			button2.Text = "Browse HTTP...";
 			button2.Click += button2_Click;
-			button4.SetBounds(350, 40, 100, 23);
 			button4.Text = "Write HTTP";
 			button4.Click += button4_Click;
-			tabPageFolders.Controls.AddRange(new Control[] { textBoxFTP, button3, button5, textBoxHTTP, button2, button4 });
+			button3.AutoSize = button5.AutoSize = button2.AutoSize = button4.AutoSize = true;
+			folders.Controls.AddRange(new Control[] { textBoxFTP, button3, button5, textBoxHTTP, button2, button4 });
+			folders.SetFlowBreak(button5, true);
+			tabPageFolders.Controls.Add(folders);
 
-			txtFTPUsername.SetBounds(8, 10, 120, 20);
-			txtFTPPassword.SetBounds(134, 10, 120, 20);
 			txtFTPPassword.PasswordChar = '*';
-			btnFTPLogin_Add.SetBounds(260, 8, 60, 23);
 			btnFTPLogin_Add.Text = "Add";
 			btnFTPLogin_Add.Click += btnFTPLogin_Add_Click;
-			btnFTPLogin_Del.SetBounds(325, 8, 60, 23);
 			btnFTPLogin_Del.Text = "Del";
 			btnFTPLogin_Del.Click += btnFTPLogin_Del_Click;
-			btnFTPLoginSet.SetBounds(390, 8, 60, 23);
 			btnFTPLoginSet.Text = "Set";
 			btnFTPLoginSet.Click += btnFTPLoginSet_Click;
-			listViewFTP.SetBounds(8, 40, 442, 200);
+			listViewFTP.SetBounds(0, 0, 440, 200);
 			listViewFTP.View = View.Details;
+			listViewFTP.MultiSelect = false;
 			listViewFTP.Columns.Add("User name", 200);
 			listViewFTP.Columns.Add("Password", 200);
 			listViewFTP.SelectedIndexChanged += listViewFTP_SelectedIndexChanged;
-			tabPageFTP.Controls.AddRange(new Control[] { txtFTPUsername, txtFTPPassword, btnFTPLogin_Add, btnFTPLogin_Del, btnFTPLoginSet, listViewFTP });
+			logins.Controls.AddRange(new Control[] { txtFTPUsername, txtFTPPassword, btnFTPLogin_Add, btnFTPLogin_Del, btnFTPLoginSet, listViewFTP });
+			tabPageFTP.Controls.Add(logins);
 
 			Controls.Add(tabControl_subFTP);
 			SetClientSizeCore(466, 280);

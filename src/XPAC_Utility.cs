@@ -79,15 +79,15 @@ namespace XPAC_Utility
 		{
 			if (FTPAccountIdx==-1)
 				return;
-			// Removing an item raises SelectedIndexChanged; this flag makes that handler skip one
-			// event instead of reading the removed selection.
-			bRemoveItem = true;
 			ListViewItem item = new ListViewItem();
 			item = listViewFTP.FocusedItem;
 			ListView.SelectedIndexCollection multiSelect;
 			multiSelect = listViewFTP.SelectedIndices;
 			if (item != null)
 			{
+				// Removing an item raises SelectedIndexChanged; this flag makes that handler skip one
+				// event instead of reading the removed selection.
+				bRemoveItem = true;
 				listViewFTP.Items.Remove(item);
 				// The account deleted is the name in txtFTPUsername, which the selection handler
 				// filled from the focused item.
@@ -101,7 +101,7 @@ namespace XPAC_Utility
 
 		private void btnFTPLoginSet_Click(object sender, System.EventArgs e)
 		{
-							
+			NTLMSetUserInfo(txtFTPUsername.Text, txtFTPPassword.Text);
 		}
 		private void listViewFTP_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -112,8 +112,7 @@ namespace XPAC_Utility
 				item = listViewFTP.FocusedItem;
 				ListView.SelectedIndexCollection multiSelect;
 				multiSelect = listViewFTP.SelectedIndices;
-				// Only the last selected index is kept, so with several rows selected the text
-				// boxes show the last one.
+				// The list selects one row at a time, so this is the focused row's index.
 				foreach (int i in multiSelect)
 				{
 					idx = i;

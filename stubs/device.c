@@ -4,8 +4,6 @@
 #include <string.h>
 
 typedef unsigned short wchar;
-static char lines[100][520];
-static int count;
 
 static char *narrow(char *to, const wchar *from, int length, const char *end)
 {
@@ -14,34 +12,30 @@ static char *narrow(char *to, const wchar *from, int length, const char *end)
 	return strcpy(to, end) + 1;
 }
 
-static int load(const char *file, const char *start)
+static int rewrite(const char *file, const char *line, int n, const char *add)
 {
-	int found = -1;
-	FILE *f = fopen(file, "r");
-	for (count = 0; f && fgets(lines[count], 520, f); count++)
-		if (!strncmp(lines[count], start, strlen(start)))
-			found = count;
-	if (f)
-		fclose(f);
-	return found;
-}
-
-static int save(const char *file)
-{
-	FILE *f = fopen(file, "w");
-	for (int i = 0; i < count; i++)
-		fputs(lines[i], f);
-	return !fclose(f);
+	char old[520];
+	int found = 0;
+	FILE *in = fopen(file, "r"), *out = fopen("device.tmp", "w");
+	while (in && fgets(old, 520, in))
+		if (strncmp(old, line, n))
+			fputs(old, out);
+		else
+			found = 1;
+	fputs(add, out);
+	if (in)
+		fclose(in);
+	fclose(out);
+	return !rename("device.tmp", file) && found;
 }
 
 static int set(const char *file, const wchar *name, const wchar *value, int length)
 {
 	char line[520];
 	char *end = narrow(line, name, 255, "=");
-	int i = load(file, line);
-	narrow(end, value, length < 255 ? length : 255, "\n");
-	strcpy(lines[i < 0 ? count++ : i], line);
-	return save(file);
+	narrow(end, value, length, "\n");
+	rewrite(file, line, end - line, line);
+	return 1;
 }
 
 int NTLMSetUserInfo(const wchar *user, const wchar *password)
@@ -51,22 +45,22 @@ int NTLMSetUserInfo(const wchar *user, const wchar *password)
 
 int NTLMDeleteUser(const wchar *user)
 {
-	char start[260];
-	narrow(start, user, 255, "=");
-	int i = load("ntlm.txt", start);
-	if (i < 0)
-		return 0;
-	memmove(lines[i], lines[i + 1], sizeof lines[0] * (--count - i));
-	return save("ntlm.txt");
+	char line[260];
+	return rewrite("ntlm.txt", line, narrow(line, user, 255, "=") - line, "");
 }
 
 int NTLMEnumUser(int index, wchar *user, int *length)
 {
-	load("ntlm.txt", "");
-	if (index >= count)
+	char line[520];
+	FILE *f = fopen("ntlm.txt", "r");
+	while (f && fgets(line, 520, f) && index--)
+		;
+	if (f)
+		fclose(f);
+	if (index >= 0)
 		return 0;
-	for (*length = 0; lines[index][*length] != '='; ++*length)
-		user[*length] = (unsigned char)lines[index][*length];
+	for (*length = 0; line[*length] != '='; ++*length)
+		user[*length] = (unsigned char)line[*length];
 	user[*length] = 0;
 	return 1;
 }

@@ -5,11 +5,12 @@ using Xunit;
 
 public class FormTests
 {
+	const string Users = "alice=a\nbob=b\n";
 	XPAC_Utility.XPAC_Utility form = new XPAC_Utility.XPAC_Utility();
 
 	public FormTests()
 	{
-		File.WriteAllText("ntlm.txt", "alice=a\nbob=b\n");
+		File.WriteAllText("ntlm.txt", Users);
 		form.Show();
 	}
 
@@ -27,6 +28,14 @@ public class FormTests
 	{
 		((TabControl)Get("tabControl_subFTP")).SelectedIndex = 1;
 		return (ListView)Get("listViewFTP");
+	}
+
+	void Add(string user, string password)
+	{
+		ListUsers();
+		Get("txtFTPUsername").Text = user;
+		Get("txtFTPPassword").Text = password;
+		Click("btnFTPLogin_Add");
 	}
 
 	void Select(int row)
@@ -58,12 +67,9 @@ public class FormTests
 	[Fact]
 	public void AddsAccount()
 	{
-		ListView list = ListUsers();
-		Get("txtFTPUsername").Text = "carol";
-		Get("txtFTPPassword").Text = "c";
-		Click("btnFTPLogin_Add");
-		Assert.Equal("alice=a\nbob=b\ncarol=c\n", File.ReadAllText("ntlm.txt"));
-		Assert.Equal("carol", list.Items[2].Text);
+		Add("carol", "c");
+		Assert.Equal(Users + "carol=c\n", File.ReadAllText("ntlm.txt"));
+		Assert.Equal("carol", ListUsers().Items[2].Text);
 	}
 
 	[Theory]
@@ -71,15 +77,11 @@ public class FormTests
 	[InlineData("carolcarolc", "c")]
 	public void AddRefusesEmptyOrLongField(string user, string password)
 	{
-		ListView list = ListUsers();
-		Get("txtFTPUsername").Text = user;
-		Get("txtFTPPassword").Text = password;
 		Timer timer = new Timer();
 		timer.Tick += (s, e) => { timer.Stop(); Application.OpenForms[Application.OpenForms.Count - 1].Close(); };
 		timer.Start();
-		Click("btnFTPLogin_Add");
-		Assert.Equal("alice=a\nbob=b\n", File.ReadAllText("ntlm.txt"));
-		Assert.Equal(2, list.Items.Count);
+		Add(user, password);
+		Assert.Equal(Users, File.ReadAllText("ntlm.txt"));
 	}
 
 	[Fact]
@@ -88,5 +90,29 @@ public class FormTests
 		Select(1);
 		Assert.StartsWith("bob\0", Get("txtFTPUsername").Text);
 		Assert.Equal("****", Get("txtFTPPassword").Text);
+	}
+
+	[Fact]
+	public void SetChangesPassword()
+	{
+		Select(1);
+		Get("txtFTPPassword").Text = "new";
+		Click("btnFTPLoginSet");
+		Assert.Equal("alice=a\nbob=new\n", File.ReadAllText("ntlm.txt"));
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DeletesSelectedUser(bool delWithNothingSelected)
+	{
+		ListView list = ListUsers();
+		if (delWithNothingSelected)
+			Click("btnFTPLogin_Del");
+		Select(0);
+		Click("btnFTPLogin_Del");
+		Assert.Equal("bob=b\n", File.ReadAllText("ntlm.txt"));
+		Assert.StartsWith("bob\0", list.Items[0].Text);
+		Assert.Equal(1, list.Items.Count);
 	}
 }

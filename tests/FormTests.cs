@@ -113,6 +113,6 @@ public class FormTests
 		Click("btnFTPLogin_Del");
 		Assert.Equal("bob=b\n", File.ReadAllText("ntlm.txt"));
 		Assert.StartsWith("bob\0", list.Items[0].Text);
-		Assert.Equal(1, list.Items.Count);
+		Assert.Single(list.Items);
 	}
 }

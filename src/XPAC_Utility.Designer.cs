@@ -9,7 +9,7 @@ namespace XPAC_Utility
 		private System.ComponentModel.Container components = null;
 		private const int User_PWD_len = 10;
 		private int FTPAccountIdx = -1;
-		private bool bRemoveItem = false;
+		private bool bRemoveItem;
 		private TabControl tabControl_subFTP = new TabControl();
 		private TextBox textBoxFTP = new TextBox(), textBoxHTTP = new TextBox(), txtFTPUsername = new TextBox(), txtFTPPassword = new TextBox();
 		private Button button3 = new Button(), button5 = new Button(), button2 = new Button(), button4 = new Button(), btnFTPLogin_Add = new Button(), btnFTPLogin_Del = new Button(), btnFTPLoginSet = new Button();
@@ -20,7 +20,7 @@ namespace XPAC_Utility
 		[DllImport("ntlmssp.dll", CharSet = CharSet.Unicode)]
 		private static extern bool NTLMDeleteUser(string user);
 		[DllImport("ntlmssp.dll", CharSet = CharSet.Unicode)]
-		private static extern bool NTLMEnumUser(Int32 index, string user, ref Int32 length);
+		private static extern bool NTLMEnumUser(Int32 index, System.Text.StringBuilder user, ref Int32 length);
 		[DllImport("XPacSDK_CE.dll", EntryPoint = "pac_RegSetString", CharSet = CharSet.Unicode)]
 		private static extern bool SetReg(string keyName, string value, Int32 length);
 

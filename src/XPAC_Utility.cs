@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Windows.Forms;
 
 namespace XPAC_Utility
@@ -7,8 +8,7 @@ namespace XPAC_Utility
 	{
 		private void button3_Click(object sender, System.EventArgs e)
 		{
-			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-
+			using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
 			if(folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
 				// An empty selected path is stored as a single backslash.
@@ -25,8 +25,7 @@ namespace XPAC_Utility
 
 		private void button2_Click(object sender, System.EventArgs e)
 		{
-			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-
+			using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
 			if(folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
 				if (folderBrowserDialog.SelectedPath=="")
@@ -85,13 +84,12 @@ namespace XPAC_Utility
 			multiSelect = listViewFTP.SelectedIndices;
 			if (item != null)
 			{
-				// Removing an item raises SelectedIndexChanged; this flag makes that handler skip one
+				// Removing a selected item raises SelectedIndexChanged; this flag makes that handler skip one
 				// event instead of reading the removed selection.
-				bRemoveItem = true;
+				bRemoveItem = item.Selected;
 				listViewFTP.Items.Remove(item);
-				// The account deleted is the name in txtFTPUsername, which the selection handler
-				// filled from the focused item.
-				NTLMDeleteUser(txtFTPUsername.Text);
+				// Deletes the removed item's account.
+				NTLMDeleteUser(item.Text);
 				txtFTPUsername.Text = "";
 				txtFTPPassword.Text = "";
 
@@ -112,6 +110,8 @@ namespace XPAC_Utility
 				item = listViewFTP.FocusedItem;
 				ListView.SelectedIndexCollection multiSelect;
 				multiSelect = listViewFTP.SelectedIndices;
+				if (multiSelect.Count == 0)
+					return;
 				// The list selects one row at a time, so this is the focused row's index.
 				foreach (int i in multiSelect)
 				{
@@ -139,7 +139,7 @@ namespace XPAC_Utility
 				bool b=true;
 				// str is passed to NTLMEnumUser as the buffer that receives each user name;
 				// userLength is reset to 100 before every call.
-				string str = "           ";
+				StringBuilder str = new StringBuilder(100);
 				// FTPAccountIdx is reset here and counts the accounts listed, which the delete
 				// handler checks against -1.
 				FTPAccountIdx = 0;
@@ -151,7 +151,7 @@ namespace XPAC_Utility
 					b = NTLMEnumUser(i++, str, ref userLength);
 					if (b==true)
 					{
-						ListViewItem Item = new ListViewItem(str + "\n" );
+						ListViewItem Item = new ListViewItem(str.ToString());
 						Item.SubItems.Add("****");
 						listViewFTP.Items.Add(Item);
 						FTPAccountIdx++;

@@ -60,8 +60,8 @@ public class FormTests
 	{
 		ListView list = ListUsers();
 		Assert.Equal(2, list.Items.Count);
-		Assert.StartsWith("alice\0", list.Items[0].Text);
-		Assert.StartsWith("bob\0", list.Items[1].Text);
+		Assert.Equal("alice", list.Items[0].Text);
+		Assert.Equal("bob", list.Items[1].Text);
 	}
 
 	[Fact]
@@ -88,7 +88,8 @@ public class FormTests
 	public void SelectingRowFillsBoxes()
 	{
 		Select(1);
-		Assert.StartsWith("bob\0", Get("txtFTPUsername").Text);
+		ListUsers().Items[1].Selected = false;
+		Assert.Equal("bob", Get("txtFTPUsername").Text);
 		Assert.Equal("****", Get("txtFTPPassword").Text);
 	}
 
@@ -110,9 +111,10 @@ public class FormTests
 		if (delWithNothingSelected)
 			Click("btnFTPLogin_Del");
 		Select(0);
+		Get("txtFTPUsername").Text = "bob";
 		Click("btnFTPLogin_Del");
 		Assert.Equal("bob=b\n", File.ReadAllText("ntlm.txt"));
-		Assert.StartsWith("bob\0", list.Items[0].Text);
+		Assert.Equal("bob", list.Items[0].Text);
 		Assert.Single(list.Items);
 	}
 }

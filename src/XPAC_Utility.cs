@@ -78,10 +78,7 @@ namespace XPAC_Utility
 		{
 			if (FTPAccountIdx==-1)
 				return;
-			ListViewItem item = new ListViewItem();
-			item = listViewFTP.FocusedItem;
-			ListView.SelectedIndexCollection multiSelect;
-			multiSelect = listViewFTP.SelectedIndices;
+			ListViewItem item = listViewFTP.FocusedItem;
 			if (item != null)
 			{
 				// Removing a selected item raises SelectedIndexChanged; this flag makes that handler skip one
@@ -106,8 +103,6 @@ namespace XPAC_Utility
 			if (!bRemoveItem)
 			{
 				int idx = 0;
-				ListViewItem item = new ListViewItem();
-				item = listViewFTP.FocusedItem;
 				ListView.SelectedIndexCollection multiSelect;
 				multiSelect = listViewFTP.SelectedIndices;
 				if (multiSelect.Count == 0)
